@@ -99,8 +99,7 @@ namespace チャイム専科
 
         private void B_OK_Click(object sender, EventArgs e)
         {
-            // A name of only spaces passes this check.
-            if (string.IsNullOrEmpty(this.TB_Name.Text))
+            if (string.IsNullOrWhiteSpace(this.TB_Name.Text))
             {
                 MessageBox.Show("名称が未入力です。");
                 return;

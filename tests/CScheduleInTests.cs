@@ -221,12 +221,14 @@ namespace チャイム専科
             {
                 TextBox name = Get<TextBox>(frm, "TB_Name");
                 name.Text = "";
-                refused = new[] { this.Refused(frm, "B_OK") };
+                bool empty = this.Refused(frm, "B_OK");
+                name.Text = "  ";
+                refused = new[] { empty, this.Refused(frm, "B_OK") };
                 nameAfterRefusal = schedule.Name;
                 name.Text = "平日";
                 Click(frm, "B_OK");
             });
-            Assert.Equal(new[] { true }, refused);
+            Assert.Equal(new[] { true, true }, refused);
             Assert.Equal("元", nameAfterRefusal);
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("平日", schedule.Name);
