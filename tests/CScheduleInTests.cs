@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,6 +12,7 @@ namespace チャイム専科
     {
         private static readonly CChime 始業 = new CChime { Name = "始業" };
         private static readonly CChime 終業 = new CChime { Name = "終業" };
+        private readonly List<Timer> Steps = new List<Timer>();
         private Exception Error;
 
         public CScheduleInTests()
@@ -61,29 +63,39 @@ namespace チャイム専科
         }
 
         // Runs the step once the dialogs that the next click opens are up.
-        private Timer Later(Action step)
+        private void Later(Action step)
         {
             Timer timer = new Timer { Interval = 100 };
+            this.Steps.Add(timer);
             timer.Tick += (s, e) =>
             {
+                this.Steps.Remove(timer);
                 timer.Dispose();
                 try { step(); }
-                catch (Exception ex)
-                {
-                    this.Error = this.Error ?? ex;
-                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
-                }
+                catch (Exception ex) { this.Fail(ex); }
             };
             timer.Start();
-            return timer;
+        }
+
+        private void Fail(Exception ex)
+        {
+            this.Error = this.Error ?? ex;
+            Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
         }
 
         private DialogResult Show(CScheduleOfDay schedule, Action<Form> step)
         {
             using (CScheduleIn frm = new CScheduleIn(schedule))
+            using (Timer watchdog = new Timer { Interval = 10000 })
             {
+                // A dialog that no step answers fails the test instead of hanging it.
+                watchdog.Tick += (s, e) => this.Fail(new TimeoutException("a dialog was left open"));
+                watchdog.Start();
                 this.Later(() => step(frm));
                 DialogResult result = frm.ShowDialog();
+                this.Steps.ForEach(t => t.Dispose());
+                if (this.Steps.Count > 0)
+                    this.Error = this.Error ?? new Exception("a step found no dialog to answer");
                 if (this.Error != null)
                     throw new Exception("in the dialog", this.Error);
                 return result;
@@ -94,8 +106,8 @@ namespace チャイム専科
         private bool Refused(Form form, string button)
         {
             bool shown = false;
-            using (this.Later(() => { shown = !(Top() is CScheduleIn || Top() is CScheduleAdd); Top().Close(); }))
-                Click(form, button);
+            this.Later(() => { shown = !(Top() is CScheduleIn || Top() is CScheduleAdd); Top().Close(); });
+            Click(form, button);
             return shown && form.Visible;
         }
 
