@@ -126,8 +126,8 @@ namespace チャイム専科
 
         private void InitializeComponent()
         {
-            System.Windows.Forms.DataGridViewCellStyle q = new System.Windows.Forms.DataGridViewCellStyle();
-            System.Windows.Forms.DataGridViewCellStyle r = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.DGB_明細 = new System.Windows.Forms.DataGridView();
             this.C_Object = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.C_開始時刻 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -150,14 +150,14 @@ namespace チャイム専科
             this.DGB_明細.AllowUserToDeleteRows = false;
             this.DGB_明細.AllowUserToResizeRows = false;
             this.DGB_明細.BackgroundColor = System.Drawing.SystemColors.Control;
-            q.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
-            q.BackColor = System.Drawing.SystemColors.Control;
-            q.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
-            q.ForeColor = System.Drawing.SystemColors.WindowText;
-            q.SelectionBackColor = System.Drawing.SystemColors.Highlight;
-            q.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-            q.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this.DGB_明細.ColumnHeadersDefaultCellStyle = q;
+            dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
+            dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.DGB_明細.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
             this.DGB_明細.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.DGB_明細.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.C_Object,
@@ -165,14 +165,14 @@ namespace チャイム専科
             this.C_チャイム,
             this.C_回数,
             this.C_備考});
-            r.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
-            r.BackColor = System.Drawing.SystemColors.Window;
-            r.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
-            r.ForeColor = System.Drawing.SystemColors.ControlText;
-            r.SelectionBackColor = System.Drawing.SystemColors.Highlight;
-            r.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-            r.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
-            this.DGB_明細.DefaultCellStyle = r;
+            dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
+            dataGridViewCellStyle2.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            dataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.ControlText;
+            dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
+            this.DGB_明細.DefaultCellStyle = dataGridViewCellStyle2;
             this.DGB_明細.Location = new System.Drawing.Point(14, 58);
             this.DGB_明細.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.DGB_明細.Name = "DGB_明細";
