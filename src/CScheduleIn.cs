@@ -16,7 +16,7 @@ namespace チャイム専科
             this.Schedule = _Schedule;
         }
 
-        private void ScheduleKeikaku_Shown(object sender, EventArgs e)
+        private void CScheduleIn_Shown(object sender, EventArgs e)
         {
             this.TB_Name.Text = this.Schedule.Name;
             this.View();
@@ -315,7 +315,7 @@ namespace チャイム専科
             this.Name = "CScheduleIn";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "スケジュール登録/編集";
-            this.Shown += new System.EventHandler(this.ScheduleKeikaku_Shown);
+            this.Shown += new System.EventHandler(this.CScheduleIn_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.DGB_明細)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
