@@ -86,12 +86,12 @@ namespace チャイム専科
             {
                 // View runs after the loop because clearing rows while enumerating SelectedRows
                 // would change the collection.
-                foreach (DataGridViewRow q in this.DGB_明細.SelectedRows)
+                foreach (DataGridViewRow row in this.DGB_明細.SelectedRows)
                 {
-                    CScheduleData s = (CScheduleData)q.Cells["C_Object"].Value;
+                    CScheduleData data = (CScheduleData)row.Cells["C_Object"].Value;
                     // Removal is by reference, so only the entry object shown in that row leaves
                     // the list.
-                    this.Schedule.DataList.Remove(s);
+                    this.Schedule.DataList.Remove(data);
                 }
                 this.View();
             }
